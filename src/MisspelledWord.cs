@@ -244,9 +244,8 @@ namespace Quavitix.InSite.SpellChecker
                     }
             }
 
-            // An ascending flag returns the negated comparison, so the order is reversed from the
-            // plain CompareTo result.
-            if (base.ascending)
+            // A descending order returns the negated comparison.
+            if (!base.ascending)
             {
                 return -i;
             }

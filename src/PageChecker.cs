@@ -149,6 +149,19 @@ namespace Quavitix.InSite.SpellChecker
             }
             inSiteOptions = spellOptions;
 
+            // Each line of the escape file is "escape=text".
+            if (htmlEscapeFilename != null && htmlEscapeFilename != String.Empty)
+            {
+                foreach (string line in Dictionary.ReadDictionary(htmlEscapeFilename))
+                {
+                    string[] escape = line.Split(ESCAPE_FILE_DELIMITER, 2);
+                    if (escape.Length == 2)
+                    {
+                        entityProcessor.AddEscape(escape[0], escape[1]);
+                    }
+                }
+            }
+
             // Clears the project's word counts, so a new checker starts counting from zero.
             WordCounter.ClearWordCountData(currentProject);
         }
@@ -526,8 +539,8 @@ namespace Quavitix.InSite.SpellChecker
                 WordErrorType type = WordErrorType.Spelling;
                 String cleanWord = Dictionary.CleanWordForUI(words[i]);
 
-                // lastWord holds the previous raw piece, including its separator, so sentence
-                // punctuation is still visible to IsProperName.
+                // lastWord holds the previous piece without its separator, so its sentence
+                // punctuation is the last character that IsProperName sees.
                 if (IsMisspelledWord(cleanWord, lastWord, out type))
                 {
                     int ctxStart = i < CONTEXT_LEN ? 0 : i - CONTEXT_LEN;
@@ -547,7 +560,7 @@ namespace Quavitix.InSite.SpellChecker
 
                     mw.Add(toAdd);
                 }
-                lastWord = words[i];
+                lastWord = words[i].Trim();
             }
             return (MisspelledWord[])mw.ToArray(typeof(MisspelledWord));
         }

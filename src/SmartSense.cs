@@ -28,7 +28,7 @@ namespace Quavitix.InSite.SpellChecker {
             MistakeCounter mc = new MistakeCounter();
 
             foreach (MisspelledWord word in words) {
-                if (word.Type == WordErrorType.Unknown_Word || word.Type == WordErrorType.Mixed_Case) {
+                if (word.Type == WordErrorType.Spelling || word.Type == WordErrorType.Mixed_Case) {
                     if (word.Page != lastPage) {
                         // new page
                         lastPage = word.Page;
@@ -56,10 +56,9 @@ namespace Quavitix.InSite.SpellChecker {
         /// </summary>
         public void AddCount(string word, string page) {
             word = word.ToLower();
-            if (occurances.ContainsKey(word))
-                occurances[word].AddPageCount(page);
-            else
+            if (!occurances.ContainsKey(word))
                 occurances.Add(word, new OccuranceCount(word));
+            occurances[word].AddPageCount(page);
         }
 
         public OccuranceCount[] Counts {
@@ -80,12 +79,10 @@ namespace Quavitix.InSite.SpellChecker {
 
         public OccuranceCount(string word) {
             this.word = word;
-            this.thisPageCount = 1;
         }
         
         /// <summary>
-        /// Folds the finished page run into the total. The run still open is not included in
-        /// TotalCount until the next page change.
+        /// Folds the finished page run into the total; TotalCount adds the run still open.
         /// </summary>
         private void ResetPageCount() {
             totalCount += thisPageCount;
@@ -104,7 +101,7 @@ namespace Quavitix.InSite.SpellChecker {
             get {return maxPageCount;}
         }
         public int TotalCount {
-            get {return totalCount;}
+            get {return totalCount + thisPageCount;}
         }
         
         public string Word {

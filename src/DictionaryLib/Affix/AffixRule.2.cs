@@ -3,7 +3,7 @@ namespace Quavitix.InSite.SpellChecker.DictionaryLib.Affix
 	/// <summary>
 	/// A named set of affix entries; AllowCombine defaults to false.
 	/// </summary>
-	public class AffixRule
+	public partial class AffixRule
 	{
 		private bool _AllowCombine=false;
 		private AffixEntryCollection _AffixEntries = new AffixEntryCollection();

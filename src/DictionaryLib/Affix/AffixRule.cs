@@ -1,5 +1,5 @@
 namespace Quavitix.InSite.SpellChecker.DictionaryLib.Affix {
-    public class AffixRule {
+    public partial class AffixRule {
         private char _AffixType;
         private bool _CrossProduct;
         private AffixEntryCollection _AffixEntryCollection;
