@@ -59,8 +59,10 @@ namespace Quavitix.InSite.SpellChecker {
         }
 
         public void Clear() {
-            for (int i = 0; i < HASH_TABLE_SIZE; i++)
-                wordTable[i] = null;
+            lock (this) {
+                for (int i = 0; i < HASH_TABLE_SIZE; i++)
+                    wordTable[i] = null;
+            }
             GC.Collect();
         }
 
@@ -131,25 +133,25 @@ namespace Quavitix.InSite.SpellChecker {
 			return hashValue;
 		}
 		public static bool WriteDictionary(string[] words, string filename) {
-			StreamWriter oFile = new StreamWriter(filename, false, Encoding.UTF8);
-			foreach (string word in words) {
-				string cleanWord = word.Trim();
-				if (cleanWord != string.Empty)
-					oFile.WriteLine(cleanWord);
+			using (StreamWriter oFile = new StreamWriter(filename, false, Encoding.UTF8)) {
+				foreach (string word in words) {
+					string cleanWord = word.Trim();
+					if (cleanWord != string.Empty)
+						oFile.WriteLine(cleanWord);
+				}
 			}
-			oFile.Close();
 			return true;
 		}
 
 		public static string[] ReadDictionary(string filename) {
 			try {
-			StreamReader sr = File.OpenText(filename);
+			using (StreamReader sr = File.OpenText(filename)) {
 			ArrayList words = new ArrayList();
 			string str;
 			while ((str = sr.ReadLine()) != null)
 				words.Add(str);
-			sr.Close();
 			return (string[]) words.ToArray(typeof(string));
+			}
 			}
 			catch {
 				return new string[0];

@@ -163,29 +163,30 @@ namespace Quavitix.InSite.SpellChecker
 
         /// <summary>
         /// Overwrites the file. Every item must be a MisspelledWord or the cast throws; the stream
-        /// is not closed if a write throws.
+        /// is closed either way.
         /// </summary>
         public static bool Save(String filename, QuavitixListViewable[] items)
         {
-            StreamWriter sr = new StreamWriter(File.Open(filename, FileMode.Create));
-            foreach (QuavitixListViewable item in items)
+            using (StreamWriter sr = new StreamWriter(File.Open(filename, FileMode.Create)))
             {
-                MisspelledWord mw = (MisspelledWord)item;
-                if (mw.Checked)
+                foreach (QuavitixListViewable item in items)
                 {
-                    sr.Write("X");
+                    MisspelledWord mw = (MisspelledWord)item;
+                    if (mw.Checked)
+                    {
+                        sr.Write("X");
+                    }
+                    sr.Write('|');
+                    sr.Write(mw.Page);
+                    sr.Write('|');
+                    sr.Write(mw.Word);
+                    sr.Write('|');
+                    sr.Write(mw.Type.ToString());
+                    sr.Write('|');
+                    sr.Write(mw.Context);
+                    sr.WriteLine();
                 }
-                sr.Write('|');
-                sr.Write(mw.Page);
-                sr.Write('|');
-                sr.Write(mw.Word);
-                sr.Write('|');
-                sr.Write(mw.Type.ToString());
-                sr.Write('|');
-                sr.Write(mw.Context);
-                sr.WriteLine();
             }
-            sr.Close();
             return true;
         }
     }

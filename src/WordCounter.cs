@@ -254,14 +254,15 @@ namespace Quavitix.InSite.SpellChecker {
         private const int altMask = 4;
         private const int keywordMask = 8;
         private const int descriptionMask = 16;
+        private const int hTagMask = 32;
         private string word;
         private int count;
         private WordLocation loc;
 
         /// <summary>
-        /// Fields are word, count, then the alt, body, description, title and keywords flags, each
-        /// "X" or empty. Title and keywords may be missing, but fewer than five fields throws. An
-        /// unparsable count loads as -1.
+        /// Fields are word, count, then the alt, body, description, title, keywords and heading
+        /// flags, each "X" or empty. Title, keywords and heading may be missing, but fewer than
+        /// five fields throws. An unparsable count loads as -1.
         /// </summary>
         public static WordCount Deserialize(string s) {
             string[] items = s.Split('|');
@@ -271,6 +272,7 @@ namespace Quavitix.InSite.SpellChecker {
             if (items[4] != string.Empty) loc |= WordLocation.MetaDescription;
             if (items.Length > 5 && items[5] != string.Empty) loc |= WordLocation.Title;
             if (items.Length > 6 && items[6] != string.Empty) loc |= WordLocation.MetaKeywords;
+            if (items.Length > 7 && items[7] != string.Empty) loc |= WordLocation.HTag;
             int count = -1;
 
             try {
@@ -297,6 +299,8 @@ namespace Quavitix.InSite.SpellChecker {
             if ((((int)Location) & titleMask) > 0) s.Append("X");
             s.Append("|");
             if ((((int)Location) & keywordMask) > 0) s.Append("X");
+            s.Append("|");
+            if ((((int)Location) & hTagMask) > 0) s.Append("X");
             return s.ToString();
         }
 

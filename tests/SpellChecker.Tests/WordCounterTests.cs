@@ -1,3 +1,4 @@
+using System.Collections.Specialized;
 using System.Linq;
 using System.Text;
 
@@ -39,6 +40,8 @@ namespace SpellChecker.Tests
             counter.RemoveWord("cat");
             Assert.Equal(2, counter.GetTotalCount());
             Assert.Equal(1, counter.GetUniqueCount());
+            new WordCounter(project, "p2", false).AddWords(new StringCollection { "head" }, WordLocation.HTag);
+            Assert.Contains("head 1 HTag", Counts(WordCounter.LoadWords(project, "p2")));
 
             WordCounter.DeleteWordCountPage("p1", project);
             Assert.Equal(new string[] { "p2" }, WordCounter.GetURLs(project));
