@@ -127,7 +127,7 @@ namespace Quavitix.InSite.SpellChecker {
 				// Reduced modulo HASH_TABLE_SIZE at each step so the result indexes wordTable.
 				// Example: "ab" gives (1+97*1)*2 = 196, then (196+98*2)*1 = 392. An empty word
 				// hashes to 1.
-				hashValue = (hashValue + ((int)c) * pos) * length % HASH_TABLE_SIZE;
+				hashValue = (hashValue + c * pos) * length % HASH_TABLE_SIZE;
 				pos++; length--;
 			}
 			return hashValue;

@@ -29,7 +29,7 @@ namespace Quavitix.InSite.SpellChecker.DictionaryLib {
         public int this[char c] {
             get {
                 if (conditions.ContainsKey(c))
-                    return (int) conditions[c];
+                    return conditions[c];
                 else 
                     return default_value;
             }

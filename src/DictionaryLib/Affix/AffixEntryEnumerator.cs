@@ -13,7 +13,7 @@ namespace Quavitix.InSite.SpellChecker.DictionaryLib.Affix
 
 		public AffixEntryEnumerator(AffixEntryCollection mappings)
 		{
-			Local = (IEnumerable) mappings;
+			Local = mappings;
 			Base = Local.GetEnumerator();
 		}
 

@@ -18,7 +18,7 @@ namespace Quavitix.InSite.SpellChecker.DictionaryLib.Affix {
 		{
 			// Copies the key-to-rule mapping only; both collections share the same AffixRule
 			// instances.
-			this.innerHash = new Hashtable((IDictionary)original.innerHash);
+			this.innerHash = new Hashtable(original.innerHash);
 		}
 
 		public AffixRuleCollection(IDictionary dictionary)
@@ -42,7 +42,7 @@ namespace Quavitix.InSite.SpellChecker.DictionaryLib.Affix {
 
 		public AffixRuleCollection(int capacity, int loadFactor)
 		{
-			this.innerHash = new Hashtable(capacity, (float)loadFactor);
+			this.innerHash = new Hashtable(capacity, loadFactor);
 		}
 
 		public AffixRuleCollection(IDictionary dictionary, IEqualityComparer codeProvider)
