@@ -167,24 +167,24 @@ namespace Quavitix.InSite.SpellChecker
         /// </summary>
         public static bool Save(String filename, QuavitixListViewable[] items)
         {
-            using (StreamWriter sr = new StreamWriter(File.Open(filename, FileMode.Create)))
+            using (StreamWriter sw = new StreamWriter(File.Open(filename, FileMode.Create)))
             {
                 foreach (QuavitixListViewable item in items)
                 {
                     MisspelledWord mw = (MisspelledWord)item;
                     if (mw.Checked)
                     {
-                        sr.Write("X");
+                        sw.Write("X");
                     }
-                    sr.Write('|');
-                    sr.Write(mw.Page);
-                    sr.Write('|');
-                    sr.Write(mw.Word);
-                    sr.Write('|');
-                    sr.Write(mw.Type.ToString());
-                    sr.Write('|');
-                    sr.Write(mw.Context);
-                    sr.WriteLine();
+                    sw.Write('|');
+                    sw.Write(mw.Page);
+                    sw.Write('|');
+                    sw.Write(mw.Word);
+                    sw.Write('|');
+                    sw.Write(mw.Type.ToString());
+                    sw.Write('|');
+                    sw.Write(mw.Context);
+                    sw.WriteLine();
                 }
             }
             return true;

@@ -128,16 +128,16 @@ namespace Quavitix.InSite.SpellChecker {
         /// word has minLen characters or fewer. Example: ["the","quick","fox"] with minLen 3 and
         /// maxPhraseLength 2 adds only "quick".
         /// </summary>
-        public void AddPhrases(StringCollection w, WordLocation loc, int minLen, int maxPhraseLength) {
+        public void AddPhrases(StringCollection words, WordLocation loc, int minLen, int maxPhraseLength) {
             //load what has been written so far...
             SortedList sl = ReadValues();
 
             for (int phrase_len = 1; phrase_len <= maxPhraseLength; phrase_len++) {
-                for (int s = 0; s < w.Count - (phrase_len-1); s++) {
+                for (int s = 0; s < words.Count - (phrase_len-1); s++) {
                     bool includePhrase = true;
                     StringBuilder phrase = new StringBuilder();
                     for (int p = 0; p < phrase_len; p++) {
-                        string word = Dictionary.CleanWordForUI( w[s + p] );
+                        string word = Dictionary.CleanWordForUI( words[s + p] );
                         if (word.Length <= minLen) {
                             includePhrase = false;
                             break;
@@ -212,17 +212,17 @@ namespace Quavitix.InSite.SpellChecker {
             WriteValues(sl);
         }
 
-        public void AddWords(StringCollection w, WordLocation loc) {
+        public void AddWords(StringCollection words, WordLocation loc) {
             SortedList sl = ReadValues();
-            foreach (string word in w) {
+            foreach (string word in words) {
                 AddWord(sl, word, 1, loc);
             }
             WriteValues(sl);
         }
 
-        public void AddWords(WordCount[] w) {
+        public void AddWords(WordCount[] words) {
             SortedList sl = ReadValues();
-            foreach (WordCount word in w) {
+            foreach (WordCount word in words) {
                 AddWord(sl, word.Word, word.Count, word.Location);
             }
             WriteValues(sl);
@@ -310,9 +310,9 @@ namespace Quavitix.InSite.SpellChecker {
             this.loc = location;
         }
 
-        public WordCount(string w, WordLocation location, int i) {
-            this.word = w;
-            this.count = i;
+        public WordCount(string word, WordLocation location, int count) {
+            this.word = word;
+            this.count = count;
             this.loc = location;
         }
 
@@ -320,8 +320,8 @@ namespace Quavitix.InSite.SpellChecker {
             Add(1, loc);
         }
 
-        public void Add(int i, WordLocation loc) {
-            count += i;
+        public void Add(int count, WordLocation loc) {
+            this.count += count;
             AddLocation(loc);
         }
 

@@ -8,41 +8,41 @@ namespace Quavitix.InSite.SpellChecker.DictionaryLib.Affix
 	/// </summary>
 	public class AffixEntryEnumerator : IEnumerator
 	{
-		private IEnumerator Base;
-		private IEnumerable Local;
+		private IEnumerator innerEnumerator;
+		private IEnumerable enumerable;
 
-		public AffixEntryEnumerator(AffixEntryCollection mappings)
+		public AffixEntryEnumerator(AffixEntryCollection collection)
 		{
-			Local = mappings;
-			Base = Local.GetEnumerator();
+			enumerable = collection;
+			innerEnumerator = enumerable.GetEnumerator();
 		}
 
 		public AffixEntry Current
 		{
-			get {return (AffixEntry)Base.Current;}
+			get {return (AffixEntry)innerEnumerator.Current;}
 		}
 
 		object IEnumerator.Current
-		{get {return Base.Current;}}
+		{get {return innerEnumerator.Current;}}
 
 		public bool MoveNext()
 		{
-			return Base.MoveNext();
+			return innerEnumerator.MoveNext();
 		}
 
 		bool IEnumerator.MoveNext()
 		{
-			return Base.MoveNext();
+			return innerEnumerator.MoveNext();
 		}
 
 		public void Reset()
 		{
-			Base.Reset();
+			innerEnumerator.Reset();
 		}
 
 		void IEnumerator.Reset()
 		{
-			Base.Reset();
+			innerEnumerator.Reset();
 		}
 	}
 }

@@ -35,9 +35,9 @@ namespace Quavitix.InSite.SpellChecker.DictionaryLib.Affix {
 			this.innerHash = new Hashtable(dictionary, loadFactor);
 		}
 
-		public AffixRuleCollection(IEqualityComparer codeProvider)
+		public AffixRuleCollection(IEqualityComparer comparer)
 		{
-			this.innerHash = new Hashtable(codeProvider);
+			this.innerHash = new Hashtable(comparer);
 		}
 
 		public AffixRuleCollection(int capacity, int loadFactor)
@@ -45,24 +45,24 @@ namespace Quavitix.InSite.SpellChecker.DictionaryLib.Affix {
 			this.innerHash = new Hashtable(capacity, loadFactor);
 		}
 
-		public AffixRuleCollection(IDictionary dictionary, IEqualityComparer codeProvider)
+		public AffixRuleCollection(IDictionary dictionary, IEqualityComparer comparer)
 		{
-			this.innerHash = new Hashtable(dictionary, codeProvider);
+			this.innerHash = new Hashtable(dictionary, comparer);
 		}
 
-		public AffixRuleCollection(int capacity, IEqualityComparer codeProvider)
+		public AffixRuleCollection(int capacity, IEqualityComparer comparer)
 		{
-			this.innerHash = new Hashtable(capacity, codeProvider);
+			this.innerHash = new Hashtable(capacity, comparer);
 		}
 
-		public AffixRuleCollection(IDictionary dictionary, float loadFactor, IEqualityComparer codeProvider)
+		public AffixRuleCollection(IDictionary dictionary, float loadFactor, IEqualityComparer comparer)
 		{
-			this.innerHash = new Hashtable(dictionary, loadFactor, codeProvider);
+			this.innerHash = new Hashtable(dictionary, loadFactor, comparer);
 		}
 
-		public AffixRuleCollection(int capacity, float loadFactor, IEqualityComparer codeProvider)
+		public AffixRuleCollection(int capacity, float loadFactor, IEqualityComparer comparer)
 		{
-			this.innerHash = new Hashtable(capacity, loadFactor, codeProvider);
+			this.innerHash = new Hashtable(capacity, loadFactor, comparer);
 		}
 
         public AffixRuleEnumerator GetEnumerator()

@@ -3,38 +3,38 @@ using System.Collections.Generic;
 
 namespace Quavitix.InSite.SpellChecker.DictionaryLib.Phonetic {
     public class PhoneticRuleEnumerator : IEnumerator {
-        private IEnumerator Base;
-        private IEnumerable Local;
-        public PhoneticRuleEnumerator(PhoneticRuleCollection mappings) {
-            Local = mappings;
+        private IEnumerator innerEnumerator;
+        private IEnumerable enumerable;
+        public PhoneticRuleEnumerator(PhoneticRuleCollection collection) {
+            enumerable = collection;
             // Going through IEnumerable reaches CollectionBase's list enumerator, not
             // PhoneticRuleCollection.GetEnumerator, so this does not recurse.
-            Base = Local.GetEnumerator();
+            innerEnumerator = enumerable.GetEnumerator();
         }
         public PhoneticRule Current {
             get {
-                return ((PhoneticRule)(Base.Current));
+                return ((PhoneticRule)(innerEnumerator.Current));
             }
         }
         object IEnumerator.Current {
             get {
-                return Base.Current;
+                return innerEnumerator.Current;
             }
         }
         /// <summary>
         /// Changing the collection during enumeration makes this throw.
         /// </summary>
         public bool MoveNext() {
-            return Base.MoveNext();
+            return innerEnumerator.MoveNext();
         }
         bool IEnumerator.MoveNext() {
-            return Base.MoveNext();
+            return innerEnumerator.MoveNext();
         }
         public void Reset() {
-            Base.Reset();
+            innerEnumerator.Reset();
         }
         void IEnumerator.Reset() {
-            Base.Reset();
+            innerEnumerator.Reset();
         }
     }
 }
