@@ -45,13 +45,11 @@ namespace Quavitix.InSite.SpellChecker {
             }
         }
         public static WordCount[] LoadPhrases(InSiteProject p, string url) {
-            WordCounter obj = new WordCounter(p, url, true);
-            return obj.GetWords();
+            return new WordCounter(p, url, true).GetWords();
         }
 
          public static WordCount[] LoadWords(InSiteProject p, string url) {
-            WordCounter obj = new WordCounter(p, url, false);
-            return obj.GetWords();
+            return new WordCounter(p, url, false).GetWords();
         }
 
         /// <summary>
@@ -247,14 +245,14 @@ namespace Quavitix.InSite.SpellChecker {
     public class WordCount {
         /// <summary>
         /// Serialize tests these masks while Deserialize sets WordLocation members, so each mask
-        /// must equal the matching member's value for a round trip.
+        /// is the matching member's value.
         /// </summary>
-        private const int bodyMask = 1;
-        private const int titleMask = 2;
-        private const int altMask = 4;
-        private const int keywordMask = 8;
-        private const int descriptionMask = 16;
-        private const int hTagMask = 32;
+        private const int bodyMask = (int)WordLocation.Body;
+        private const int titleMask = (int)WordLocation.Title;
+        private const int altMask = (int)WordLocation.Alt;
+        private const int keywordMask = (int)WordLocation.MetaKeywords;
+        private const int descriptionMask = (int)WordLocation.MetaDescription;
+        private const int hTagMask = (int)WordLocation.HTag;
         private string word;
         private int count;
         private WordLocation loc;
