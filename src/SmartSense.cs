@@ -24,15 +24,10 @@ namespace Quavitix.InSite.SpellChecker {
         /// </summary>
         public ArrayList FindFalsePositives() {
             ArrayList falsePositives = new ArrayList();
-            string lastPage = string.Empty;
             MistakeCounter mc = new MistakeCounter();
 
             foreach (MisspelledWord word in words) {
                 if (word.Type == WordErrorType.Spelling || word.Type == WordErrorType.Mixed_Case) {
-                    if (word.Page != lastPage) {
-                        // new page
-                        lastPage = word.Page;
-                    }
                     mc.AddCount (word.Word, word.Page);
                 }
             }
